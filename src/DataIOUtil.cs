@@ -437,7 +437,7 @@ public static class DataIOUtil
     }
 
     //  Save Data
-    private static void SaveData()
+    public static void SaveData()
     {
         string data = string.Empty;
         GLManager.ParseTableListToCSV(GLManager.saveDataTableList, out data, GLManager.saveKeyList);

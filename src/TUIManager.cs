@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The tutorial's interface.
+/// </summary>
+public class TUIManager : UIManager
+{
+}
