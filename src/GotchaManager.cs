@@ -340,6 +340,7 @@ public class GotchaManager : MonoBehaviour
       if(cameraSize <= realCameraZoomInTargetValue)
       {
         cameraSize = realCameraZoomInTargetValue;
+        Camera.main.orthographicSize = cameraSize;
         yield return new WaitForSeconds(1.0f);        
         _mainAnimator.SetTrigger("ShowResult");      
         yield break;
