@@ -60,11 +60,16 @@ public static class Program
 
         for (int i = 1; i < names.Length - skipLast; i++)
         {
-            MemberInfo member = type.GetMember(names[i], ANY).First();
+            MemberInfo member = Member(type, names[i]);
             target = member is FieldInfo field ? field.GetValue(target) : ((PropertyInfo)member).GetValue(target);
             type = target?.GetType() ?? (member as FieldInfo)?.FieldType ?? ((PropertyInfo)member).PropertyType;
         }
         return target;
+    }
+
+    static MemberInfo Member(Type type, string name)
+    {
+        return type.GetMember(name, ANY).FirstOrDefault() ?? throw new ArgumentException("no member " + name + " in " + type.Name);
     }
 
     static void Call(string path, string[] args)
@@ -96,7 +101,7 @@ public static class Program
     {
         string name = path.Substring(path.LastIndexOf('.') + 1);
         object target = Resolve(path, 1, out Type type);
-        MemberInfo member = type.GetMember(name, ANY).First();
+        MemberInfo member = Member(type, name);
         if (member is FieldInfo field)
             field.SetValue(target, Parse(value, field.FieldType));
         else

@@ -134,13 +134,13 @@ namespace UnityEngine
             }
         }
 
+        //  New components get Awake and OnEnable from Wake; the others only OnEnable.
         internal static void Enable(GameObject go)
         {
-            if (_pending.Count > 0)
-                Wake();
-            foreach (Behaviour b in go.GetComponentsInChildren<Behaviour>(false))
-                if (b._awoken && b.enabled)
-                    Send(b, "OnEnable");
+            Behaviour[] enabled = Array.FindAll(go.GetComponentsInChildren<Behaviour>(false), b => b._awoken && b.enabled);
+            Wake();
+            foreach (Behaviour b in enabled)
+                Send(b, "OnEnable");
         }
 
         //  Engine messages are found by name on the script's class or its bases, private ones too.
