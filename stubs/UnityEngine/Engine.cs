@@ -24,7 +24,7 @@ namespace UnityEngine
         static readonly List<Coroutine> _routines = new List<Coroutine>();
         static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
         static readonly Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
-        static string _nextScene;
+        internal static string _nextScene;
 
         public static void AddScene(string name, Action builder)
         {
@@ -106,11 +106,6 @@ namespace UnityEngine
             _scenes[scene]();
             Wake();
             Console.WriteLine("[Scene] " + scene);
-        }
-
-        internal static void LoadLevel(string name)
-        {
-            _nextScene = name;
         }
 
         //  Awake then OnEnable for every new component whose object is active.
@@ -225,7 +220,7 @@ namespace UnityEngine
         //  The scene is built at the end of the frame, after the old one is destroyed.
         public static void LoadLevel(string name)
         {
-            Engine.LoadLevel(name);
+            Engine._nextScene = name;
         }
     }
 
