@@ -32,25 +32,24 @@ public static class GLManager
     public static void LoadTables()
     {
         List<string> keys;
-        fieldDataTableList = ParseCSV((Resources.Load("Data/FieldData") as TextAsset).text, out keys);
-        stageDataTableList = ParseCSV((Resources.Load("Data/StageData") as TextAsset).text, out keys);
-        expertStageDataTableList = ParseCSV((Resources.Load("Data/ExpertStageData") as TextAsset).text, out keys);
-        jumpStageDataTableList = ParseCSV((Resources.Load("Data/JumpStageData") as TextAsset).text, out keys);
-        areaDataTableList = ParseCSV((Resources.Load("Data/AreaData") as TextAsset).text, out keys);
-        stageModeDataTableList = ParseCSV((Resources.Load("Data/StageModeData") as TextAsset).text, out keys);
-        costumeDataTableList = ParseCSV((Resources.Load("Data/CostumeData") as TextAsset).text, out keys);
+        fieldDataTableList = ParseCSV(LoadText("FieldData", null), out keys);
+        stageDataTableList = ParseCSV(LoadText("StageData", null), out keys);
+        expertStageDataTableList = ParseCSV(LoadText("ExpertStageData", null), out keys);
+        jumpStageDataTableList = ParseCSV(LoadText("JumpStageData", null), out keys);
+        areaDataTableList = ParseCSV(LoadText("AreaData", null), out keys);
+        stageModeDataTableList = ParseCSV(LoadText("StageModeData", null), out keys);
+        costumeDataTableList = ParseCSV(LoadText("CostumeData", null), out keys);
 
-        string path = Path.Combine(Application.persistentDataPath, _prefix + "SaveData" + _extension);
-        string text = File.Exists(path) ? File.ReadAllText(path) : (Resources.Load("Data/SaveData") as TextAsset).text;
-        saveDataTableList = ParseCSV(text, out saveKeyList);
+        saveDataTableList = ParseCSV(LoadText("SaveData", "SaveData"), out saveKeyList);
+        stageClearSaveDataTableList = ParseCSV(LoadText("StageClearSaveData", "StageClearSaveData2"), out stageClearSaveKeyList);
+        stageModeSaveDataTableList = ParseCSV(LoadText("StageModeSaveData", "StageModeSaveData2"), out stageModeSaveKeyList);
+    }
 
-        path = Path.Combine(Application.persistentDataPath, _prefix + "StageClearSaveData2" + _extension);
-        text = File.Exists(path) ? File.ReadAllText(path) : (Resources.Load("Data/StageClearSaveData") as TextAsset).text;
-        stageClearSaveDataTableList = ParseCSV(text, out stageClearSaveKeyList);
-
-        path = Path.Combine(Application.persistentDataPath, _prefix + "StageModeSaveData2" + _extension);
-        text = File.Exists(path) ? File.ReadAllText(path) : (Resources.Load("Data/StageModeSaveData") as TextAsset).text;
-        stageModeSaveDataTableList = ParseCSV(text, out stageModeSaveKeyList);
+    //  The saved file of that storage name when there is one, else the table under Resources/Data.
+    private static string LoadText(string name, string storageName)
+    {
+        string path = storageName == null ? null : Path.Combine(Application.persistentDataPath, _prefix + storageName + _extension);
+        return path != null && File.Exists(path) ? File.ReadAllText(path) : (Resources.Load("Data/" + name) as TextAsset).text;
     }
 
     //  The first line gives the keys; a value holding a comma or a quote is written in quotes, and

@@ -47,8 +47,13 @@ public abstract class GameTest : IDisposable
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
+    protected string SavePath(string name)
+    {
+        return Path.Combine(_saveDir, GLManager._prefix + name + GLManager._extension);
+    }
+
     protected string Saved(string name)
     {
-        return File.ReadAllText(Path.Combine(_saveDir, GLManager._prefix + name + GLManager._extension));
+        return File.ReadAllText(SavePath(name));
     }
 }

@@ -219,7 +219,7 @@ public class RoundTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("PLAY_COUNT"));
         Assert.Equal(1, PlayerPrefs.GetInt("PLAY_COUNT_FOR_FLOW"));
         Assert.Equal(savedBest, GameManager._instance._highScore);
-        Assert.Equal(isNewBest, System.IO.File.Exists(System.IO.Path.Combine(_saveDir, "gl_SaveData.csv")));
+        Assert.Equal(isNewBest, System.IO.File.Exists(SavePath("SaveData")));
 
         Assert.NotSame(game, GameManager._instance);
         Assert.Equal(field, Stage._curFieldIndex);
