@@ -82,14 +82,16 @@ public static class Program
             return;
         }
 
-        MethodInfo method = type.GetMethods(ANY).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+        //  Optional parameters that are not typed take their defaults.
+        MethodInfo method = type.GetMethods(ANY).FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length
+            && m.GetParameters().Skip(args.Length).All(p => p.IsOptional));
         if (method == null)
         {
             Print(Resolve(path, 0, out type));
             return;
         }
 
-        object[] values = method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
+        object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Parse(args[i], p.ParameterType) : p.DefaultValue).ToArray();
         object result = method.Invoke(target, values);
         if (result is IEnumerator routine)
             ((MonoBehaviour)target).StartCoroutine(routine);
@@ -110,7 +112,7 @@ public static class Program
 
     static object Parse(string word, Type type)
     {
-        if (type == typeof(string))
+        if (type == typeof(string) || type == typeof(object))
             return word;
         if (type.IsEnum)
             return Enum.Parse(type, word);

@@ -160,7 +160,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random _random = new System.Random(0);
+        //  Seeded from the clock at each start, as the engine does; Engine.Reset seeds 0 for the tests.
+        internal static System.Random _random = new System.Random(Environment.TickCount);
 
         //  The upper bound is left out.
         public static int Range(int min, int max)
