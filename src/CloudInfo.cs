@@ -7,7 +7,8 @@ public class CloudInfo : MonoBehaviour
 	public ParticleSystem _cloudParticle;
 
 	/// <summary>
-	/// Moves the particle to the cloud, shows it, and hides it again after 1.5 seconds.
+	/// Moves the particle to the cloud, shows it, and hides it again after 1.5 seconds; a pop
+	/// before then stops the earlier wait.
 	/// </summary>
 	public void PopCloud()
 	{
@@ -16,6 +17,7 @@ public class CloudInfo : MonoBehaviour
 
 		SoundManager._instance.PlaySFX(E.SFXTYPE.SUCCESS_GENERAL);
 
+		StopAllCoroutines();
 		StartCoroutine(AutoSetActiveFalse());
 	}
 

@@ -49,6 +49,7 @@ public class FailCheckMachine : MonoBehaviour
         // Counters and reference positions start from the ball's position at launch, so the first
         // check compares against it.
         ResetSaveValue();
+        StopAllCoroutines();
         StartCoroutine(CoMachineCheck(_defaultDelay));
     }
 

@@ -35,9 +35,8 @@ public static class OPAnalytics
     {
         _endTime = DateTime.Now;
         _compareTime = _endTime - _startTime;
-        // Only the seconds within the minute are sent, so a 125 second round reports 5 and a 3605
-        // second round reports 5.
-        int _runTime = (int) (_compareTime.TotalSeconds % 3600) % 60;
+        // The whole round in seconds, so a 125 second round reports 125.
+        int _runTime = (int) _compareTime.TotalSeconds;
 
         string _eventName = "Gameover";
         var data = new Dictionary<string, object>
@@ -49,7 +48,7 @@ public static class OPAnalytics
             { "Time", _runTime},
             { "Costume", string.Format("Costume_{0}", _costumeID) },
             { "Perfect", ConditionCostumeManager._instance._perfectOneRoundCount },
-            { "Percent_perfect", (float)ConditionCostumeManager._instance._perfectOneRoundCount / (float)_score * 100f }
+            { "Percent_perfect", _score == 0 ? 0f : (float)ConditionCostumeManager._instance._perfectOneRoundCount / (float)_score * 100f }
         };
 
         Analytics.CustomEvent(_eventName, data);
@@ -62,7 +61,7 @@ public static class OPAnalytics
         var data = new Dictionary<string, object>
         {
             { "Count", string.Format("Count_{0}",_adLabelViewCount)},
-            { "Coin", _coin}
+            { "Coin", _curCoin}
         };
 
         Analytics.CustomEvent(_eventName, data);
@@ -121,8 +120,8 @@ public static class OPAnalytics
     {        
         _endTime = DateTime.Now;
         _compareTime = _endTime - _startTime;
-        // Same wrapping as GameOver: only the seconds within the minute are reported.
-        int _runTime = (int) (_compareTime.TotalSeconds % 3600) % 60;
+        // As in GameOver, the whole run in seconds.
+        int _runTime = (int) _compareTime.TotalSeconds;
 
         string _eventName = "PracticeEnd";
         var data = new Dictionary<string, object>

@@ -760,8 +760,8 @@ public class StageManager : MonoBehaviour {
 
         _tempInt = Random.Range(1, 101);
 
-        // Repeats the pick after a reshuffle until it differs from the current hole. A fresh roll
-        // is not drawn, so the same level is picked again.
+        // Repeats the pick after a reshuffle and a fresh roll until it differs from the current
+        // hole, so a level holding only that hole gives way to another.
         while (true)
         {
             if(_tempInt <= _stageFirstLevelPer)
@@ -801,6 +801,7 @@ public class StageManager : MonoBehaviour {
             if(_nextFieldIndex == fieldIndex)
             {
                 ShuffleFields();
+                _tempInt = Random.Range(1, 101);
             }
             else
             {

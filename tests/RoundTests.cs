@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +72,17 @@ public class RoundTests : GameTest
         StartWith(1, "stage_first_level", "3", "stage_first_level_per", "100", "stage_second_level_per", "0");
         Assert.Equal(6, Stage._curStage);
         Assert.InRange(FieldOf(Stage._nextFieldObj), 6, 7);
+
+        //  Level 0 holds only the current hole: the roll is drawn again until it gives level 1.
+        Engine.Reset();
+        Application.persistentDataPath = _saveDir;
+        Boot("Game", false);
+        GLManager.fieldDataTableList[1]["field_level"] = "9";
+        GLManager.stageDataTableList[0]["stage_first_level_per"] = "50";
+        GLManager.stageDataTableList[0]["stage_second_level_per"] = "50";
+        Assert.True(Task.Run(() => Engine.Run(0f)).Wait(5000));
+        Assert.Equal(0, Stage._curFieldIndex);
+        Assert.InRange(FieldOf(Stage._nextFieldObj), 2, 3);
     }
 
     [Fact]

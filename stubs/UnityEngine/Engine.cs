@@ -85,7 +85,7 @@ namespace UnityEngine
             foreach (Coroutine routine in _routines.ToArray())
                 if (routine._owner._destroyed)
                     _routines.Remove(routine);
-                else if (routine._resumeFrame <= _frame)
+                else if (routine._resumeFrame <= _frame && _routines.Contains(routine))
                     Step(routine);
 
             _frame++;
@@ -163,6 +163,11 @@ namespace UnityEngine
             _routines.Add(coroutine);
             Step(coroutine);
             return coroutine;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            _routines.RemoveAll(routine => routine._owner == owner);
         }
 
         //  Runs the coroutine up to its next yield: null waits a frame, WaitForSeconds its time.

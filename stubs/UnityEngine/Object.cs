@@ -251,6 +251,11 @@ namespace UnityEngine
         {
             return Engine.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
     }
 
     public class Transform : Component
