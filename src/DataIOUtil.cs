@@ -47,7 +47,7 @@ public static class DataIOUtil
 
     public static int GetCoin()
     {
-        return int.Parse(GLManager.saveDataTableList[1][KEY_SAVEDATA_SAVEVALUE].ToString());
+        return int.Parse(GLManager.saveDataTableList[(int)E.SAVEDATATYPE.COIN][KEY_SAVEDATA_SAVEVALUE].ToString());
     }
 
     public static int GetCurArea(int stageId)
@@ -396,7 +396,7 @@ public static class DataIOUtil
     {
         // Row 6 of the save table holds owned costume ids as a comma list; row 5 holds the
         // selected id.
-        string[] arr = GLManager.saveDataTableList[6][KEY_SAVEDATA_SAVEVALUE].ToString().Split(new char[] { ',' });
+        string[] arr = GLManager.saveDataTableList[(int)E.SAVEDATATYPE.OWNEDCOSTUMESID][KEY_SAVEDATA_SAVEVALUE].ToString().Split(new char[] { ',' });
         List<string> list = new List<string>(arr);
         List<int> intList = list.ConvertAll<int>(delegate(string s) { return Int32.Parse(s); });
 
@@ -421,7 +421,7 @@ public static class DataIOUtil
     {
         // Stores the int as is, while getters read values with ToString, so both forms parse the
         // same way.
-        GLManager.saveDataTableList[5][KEY_SAVEDATA_SAVEVALUE] = _id;
+        GLManager.saveDataTableList[(int)E.SAVEDATATYPE.SELECTEDCOSTUMEID][KEY_SAVEDATA_SAVEVALUE] = _id;
         SaveData();
     }
 
@@ -457,25 +457,25 @@ public static class DataIOUtil
     {
         // Rows 0 to 3 of the stage-mode save table hold current stage, balls, open area and
         // medals, in that order.
-        return int.Parse(GLManager.stageModeSaveDataTableList[0][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
+        return int.Parse(GLManager.stageModeSaveDataTableList[(int)E.STAGEMODE_SAVE_DATA_TYPE.CURSTAGE][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
     }
 
     // Get Ball
     public static int GetBall()
     {
-        return int.Parse(GLManager.stageModeSaveDataTableList[1][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
+        return int.Parse(GLManager.stageModeSaveDataTableList[(int)E.STAGEMODE_SAVE_DATA_TYPE.BALL][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
     }
 
     //  Get Open Area
     public static int GetOpenArea()
     {
-        return int.Parse(GLManager.stageModeSaveDataTableList[2][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
+        return int.Parse(GLManager.stageModeSaveDataTableList[(int)E.STAGEMODE_SAVE_DATA_TYPE.OPEN_AREA][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
     }
 
     //  Get Medal
     public static int GetMedal()
     {
-        return int.Parse(GLManager.stageModeSaveDataTableList[3][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
+        return int.Parse(GLManager.stageModeSaveDataTableList[(int)E.STAGEMODE_SAVE_DATA_TYPE.MEDAL][KEY_STAGEMODESAVEDATA_SAVEVALUE].ToString());
     }
 
     //  Set ModeSave Data

@@ -129,7 +129,7 @@ public class GotchaManager : MonoBehaviour
 	/// </summary>
 	public bool AddOwnedCostumeById(int costumeId)
 	{
-		string _ownedCostumeIdsSaveDataString = GLManager.saveDataTableList[6]["saveValue"].ToString(); 
+		string _ownedCostumeIdsSaveDataString = GLManager.saveDataTableList[(int)E.SAVEDATATYPE.OWNEDCOSTUMESID]["saveValue"].ToString(); 
 		string[] _ownedCostumeIdsSaveDataArray = _ownedCostumeIdsSaveDataString.Split(',');
 		List<string> _mergedOwnedCostumeIdsList = new List<string>(_ownedCostumeIdsSaveDataArray);
 	
@@ -142,7 +142,7 @@ public class GotchaManager : MonoBehaviour
 
 			Dictionary<int, string> _dicSaveData = new Dictionary<int, string>
 			{
-          {6, _ownedCostumeIdsSaveDataString	},			
+          {(int)E.SAVEDATATYPE.OWNEDCOSTUMESID, _ownedCostumeIdsSaveDataString	},			
 			};
 			
  			GLManager.SaveDataForGotcha(_dicSaveData);
@@ -166,7 +166,7 @@ public class GotchaManager : MonoBehaviour
 
 	public bool IsOwendCostume(int id)
 	{
-		string _ownedCostumeIdsSaveDataString = GLManager.saveDataTableList[6]["saveValue"].ToString(); 
+		string _ownedCostumeIdsSaveDataString = GLManager.saveDataTableList[(int)E.SAVEDATATYPE.OWNEDCOSTUMESID]["saveValue"].ToString(); 
 		string[] _ownedCostumeIdsSaveDataArray = _ownedCostumeIdsSaveDataString.Split(',');
 		List<string> _ownedCostumeIdsSaveDataList = new List<string>(_ownedCostumeIdsSaveDataArray);
 
@@ -178,13 +178,13 @@ public class GotchaManager : MonoBehaviour
 	{
 		// Save slot 5 holds the selected costume id and must parse as an integer, otherwise this
 		// throws.
-		int selectedCostumeId = int.Parse(GLManager.saveDataTableList[5]["saveValue"].ToString());		
+		int selectedCostumeId = int.Parse(GLManager.saveDataTableList[(int)E.SAVEDATATYPE.SELECTEDCOSTUMEID]["saveValue"].ToString());		
 		bool _isDifferentCostume = (selectedCostumeId != costumeId);
 		if(_isDifferentCostume)
 		{
 			Dictionary<int, string> _dicSaveData = new Dictionary<int, string>
 			{
-				{5, costumeId.ToString()	},			
+				{(int)E.SAVEDATATYPE.SELECTEDCOSTUMEID, costumeId.ToString()	},			
 			};
 			GLManager.SaveDataForGotcha(_dicSaveData);
 		}
@@ -206,7 +206,7 @@ public class GotchaManager : MonoBehaviour
 	void Start ()
   {
     // Loads coins from save slot 1; this assignment also saves again and updates the button.
-    this.coin = int.Parse(GLManager.saveDataTableList[1]["saveValue"].ToString());
+    this.coin = int.Parse(GLManager.saveDataTableList[(int)E.SAVEDATATYPE.COIN]["saveValue"].ToString());
     
 
   }
