@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets the orthographic size from the screen aspect against a fixed height of 8.88905.
+/// Sets the orthographic size from the screen aspect so that half the view's width is always
+/// 8.88905.
 /// </summary>
 public class CameraSize : MonoBehaviour
 {	
@@ -9,13 +10,13 @@ public class CameraSize : MonoBehaviour
 	void Awake ()
     {
         //  16.00 Stretch Screen
-        float height = 8.88905f;        
+        float halfWidth = 8.88905f;        
         // For a 1080 x 1920 portrait screen, 8.88905 / 1080 * 1920 is about 15.80.
-        float width = height / Screen.width * Screen.height;            
-        Camera.main.orthographicSize = width;
+        float size = halfWidth / Screen.width * Screen.height;            
+        Camera.main.orthographicSize = size;
 
         Camera cam = this.gameObject.transform.GetComponent<Camera>();
         if (cam)
-            cam.orthographicSize = width;
+            cam.orthographicSize = size;
     }
 }

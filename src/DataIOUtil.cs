@@ -131,7 +131,7 @@ public static class DataIOUtil
         for (int i = 0; i < stageCount; i++)
         {
             // Only the exact text "TRUE" counts as cleared.
-            var isClear = GetCurStageClearValue(i) == "TRUE" ? true : false;
+            var isClear = GetCurStageClearValue(i) == "TRUE";
             maxStageId = i;
 
             if (!isClear)
@@ -263,7 +263,7 @@ public static class DataIOUtil
     //  Get Current Stage Clear FirstClear Value
     public static bool GetCurStageClearFirstClearValue(int _stage)
     {
-        return GLManager.stageClearSaveDataTableList[_stage][KEY_STAGECLEARSAVEDATA_FIRSTCLEAR].ToString() == "TRUE" ? true : false;
+        return GLManager.stageClearSaveDataTableList[_stage][KEY_STAGECLEARSAVEDATA_FIRSTCLEAR].ToString() == "TRUE";
     }
 
     public static bool GetCurStageClearFirstClearValue()
@@ -304,7 +304,7 @@ public static class DataIOUtil
     //  Get Current Stage Clear FirstPerfect Value
     public static bool GetCurStageClearFirstPerfectValue(int _stage)
     {
-        return GLManager.stageClearSaveDataTableList[_stage][KEY_STAGECLEARSAVEDATA_FIRSTPERFECT].ToString() == "TRUE" ? true : false;
+        return GLManager.stageClearSaveDataTableList[_stage][KEY_STAGECLEARSAVEDATA_FIRSTPERFECT].ToString() == "TRUE";
     }
 
     public static bool GetCurStageClearFirstPerfectValue()
@@ -349,7 +349,7 @@ public static class DataIOUtil
     //  Get Stage Clear Open Value
     public static bool GetStageClearOpenValue(int _stageId)
     {
-        return GLManager.stageClearSaveDataTableList[_stageId][KEY_STAGECLEARSAVEDATA_OPEN].ToString() == "TRUE" ? true : false;
+        return GLManager.stageClearSaveDataTableList[_stageId][KEY_STAGECLEARSAVEDATA_OPEN].ToString() == "TRUE";
     }
 
     //  Get get AreaLastStage Clear Value
@@ -357,8 +357,8 @@ public static class DataIOUtil
     {
         int area = GetOpenArea();
         // Takes the upper end of the open area's range, so the range must have a "~".
-        int frt = int.Parse(GLManager.areaDataTableList[area][KEY_AREADATA_STAGEGROUP].ToString().Split('~')[1]);
-        return GLManager.stageClearSaveDataTableList[frt][KEY_STAGECLEARSAVEDATA_CLEAR].ToString() == "TRUE" ? true : false;        
+        int lastStage = int.Parse(GLManager.areaDataTableList[area][KEY_AREADATA_STAGEGROUP].ToString().Split('~')[1]);
+        return GLManager.stageClearSaveDataTableList[lastStage][KEY_STAGECLEARSAVEDATA_CLEAR].ToString() == "TRUE";        
     }
 
     //  Get Stage ids
@@ -383,12 +383,7 @@ public static class DataIOUtil
     //  Get Reward Type
     public static int GetStageRewardType(int stageId)
     {
-        int curStage = -1;
-
-        var rewardTypeStr = GLManager.stageModeDataTableList[stageId][KEY_STAGEMODEDATA_STAGEREWARDTYPE].ToString();
-        curStage = int.Parse(rewardTypeStr);
-
-        return curStage;
+        return int.Parse(GLManager.stageModeDataTableList[stageId][KEY_STAGEMODEDATA_STAGEREWARDTYPE].ToString());
     }
 
     //  Get Owned costumee Ids

@@ -117,8 +117,7 @@ public class GotchaManager : MonoBehaviour
 		get
 		{
       // Throws if the id has no row in the costume table.
-      string _gotchaCostumeName = GLManager.costumeDataTableList[this.gotchaCostumeId]["Cos_Name"].ToString();      
-      return _gotchaCostumeName;
+      return GLManager.costumeDataTableList[this.gotchaCostumeId]["Cos_Name"].ToString();
 		}
 	} 
 
@@ -170,8 +169,7 @@ public class GotchaManager : MonoBehaviour
 		string[] _ownedCostumeIdsSaveDataArray = _ownedCostumeIdsSaveDataString.Split(',');
 		List<string> _ownedCostumeIdsSaveDataList = new List<string>(_ownedCostumeIdsSaveDataArray);
 
-		bool _isOwned = _ownedCostumeIdsSaveDataList.Contains(id.ToString());	
-		return _isOwned;	
+		return _ownedCostumeIdsSaveDataList.Contains(id.ToString());
 	}
   
   public bool SetSelectedCostumeId(int costumeId)
@@ -229,8 +227,7 @@ public class GotchaManager : MonoBehaviour
 
   int GetCostumeGrade(int costumeId)
   {
-    int _costumeGrade = int.Parse(GLManager.costumeDataTableList[costumeId]["Cos_Grade"].ToString());    
-    return _costumeGrade;
+    return int.Parse(GLManager.costumeDataTableList[costumeId]["Cos_Grade"].ToString());
   }
 
   public void ShowPollenParticle()

@@ -48,7 +48,7 @@ public static class OPAnalytics
             { "Time", _runTime},
             { "Costume", string.Format("Costume_{0}", _costumeID) },
             { "Perfect", ConditionCostumeManager._instance._perfectOneRoundCount },
-            { "Percent_perfect", _score == 0 ? 0f : (float)ConditionCostumeManager._instance._perfectOneRoundCount / (float)_score * 100f }
+            { "Percent_perfect", _score == 0 ? 0f : (float)ConditionCostumeManager._instance._perfectOneRoundCount / _score * 100f }
         };
 
         Analytics.CustomEvent(_eventName, data);
